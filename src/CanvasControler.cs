@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class CanvasControler : MonoBehaviour
+{
+    private GameObject prefUISiguiente;
+
+    /// <summary>
+    /// Spawns one copy of prefUISiguiente for each call.
+    /// </summary>
+    public void SiguienteJugador(int numJugador)
+    {
+        Instantiate(prefUISiguiente);
+    }
+}
