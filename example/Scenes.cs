@@ -106,7 +106,7 @@ public static class Scenes
         suelo.AddComponent<Destroyer>();
         suelo.AddComponent<Collider2D>();
         GameObject canvas = Obj("Canvas");
-        canvas.AddComponent<CanvasControler>();
+        canvas.AddComponent<CanvasControler>().prefUISiguiente = Prefab("siguienteJugador");
         canvas.AddComponent<SceneLoader>();
     }
 

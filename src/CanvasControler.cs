@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CanvasControler : MonoBehaviour
 {
-    private GameObject prefUISiguiente;
+    public GameObject prefUISiguiente;
 
     /// <summary>
     /// Spawns one copy of prefUISiguiente for each call.
