@@ -118,14 +118,14 @@ public static class Host
     }
 
     /// <summary>
-    /// What the screen shows: the menu's active panel, or the match's cards, animal, players and scores.
+    /// What the screen shows: the menu's active panels, or the match's cards, animal, players and scores.
     /// </summary>
     public static string Screen()
     {
         MenuController menu = (MenuController)Object.FindObjectOfType(typeof(MenuController));
         if (menu != null)
         {
-            return "menu: " + new[] { menu.startMenu, menu.controlersMenu, menu.playerSelectionMenu }.First(p => p.activeSelf).name;
+            return "menu: " + string.Join(", ", new[] { menu.startMenu, menu.controlersMenu, menu.playerSelectionMenu }.Where(p => p.activeSelf).Select(p => p.name));
         }
         GameManager gm = GameObject.Find("GameManager").GetComponent<GameManager>();
         List<string> lines = new List<string>();
