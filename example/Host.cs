@@ -68,6 +68,11 @@ public static class Host
                 }
                 return true;
         }
+        return Usage();
+    }
+
+    static bool Usage()
+    {
         Console.WriteLine("usage: click <Component> <method> [number] | a | d | space | soltar | base | perfecto | inclina <degrees> | cae | espera <seconds>");
         return false;
     }
@@ -95,9 +100,10 @@ public static class Host
 
     static bool Touch(GameObject animal, string tag)
     {
+        Collider2D zone = GameObject.FindGameObjectWithTag(tag).GetComponent<Collider2D>();
         foreach (Transform child in animal.transform)
         {
-            child.gameObject.SendMessage("OnTriggerStay2D", GameObject.FindGameObjectWithTag(tag).GetComponent<Collider2D>());
+            child.gameObject.SendMessage("OnTriggerStay2D", zone);
         }
         return true;
     }
@@ -111,11 +117,16 @@ public static class Host
         object[] args = words.Skip(3).Select(w => int.TryParse(w, out int n) ? (object)n : w).ToArray();
         if (method == null || method.GetParameters().Length != args.Length || args.Any(a => a is string))
         {
-            return Do("");
+            return Usage();
         }
         method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
         return true;
     }
+
+    /// <summary>
+    /// The names of what a card holds: its animal, its spell, and the overlay when it is blocked.
+    /// </summary>
+    public static string[] Shown(GameObject card) => card.transform.Cast<Transform>().Select(t => t.gameObject.name).ToArray();
 
     /// <summary>
     /// What the screen shows: the menu's active panels, or the match's cards, animal, players and scores.
@@ -134,8 +145,7 @@ public static class Host
             int selected = gm.cartasManager.GetComponent<Animator>().GetInteger("SelectedCard");
             for (int i = 0; i < 3; i++)
             {
-                IEnumerable<string> shown = gm.cartasManager.cards[i].transform.Cast<Transform>().Select(t => t.gameObject.name);
-                lines.Add((i == selected ? "> " : "  ") + "carta " + (i + 1) + ": " + string.Join(", ", shown));
+                lines.Add((i == selected ? "> " : "  ") + "carta " + (i + 1) + ": " + string.Join(", ", Shown(gm.cartasManager.cards[i])));
             }
         }
         GameObject animal = Current();

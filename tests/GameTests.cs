@@ -1,6 +1,5 @@
 using UnityEngine;
 using Xunit;
-using Object = UnityEngine.Object;
 using Random = UnityEngine.Random;
 
 /// <summary>
@@ -24,8 +23,6 @@ public class GameTests
         Run("click MenuController Guardar " + players);
         return GameObject.Find("GameManager").GetComponent<GameManager>();
     }
-
-    static string[] Shown(GameObject card) => card.transform.Cast<Transform>().Select(t => t.gameObject.name).ToArray();
 
     static int Selected(GameManager gm) => gm.cartasManager.GetComponent<Animator>().GetInteger("SelectedCard");
 
@@ -51,7 +48,7 @@ public class GameTests
         GameManager gm = Match(3);
         Assert.Equal(3, PlayerPrefs.GetInt("CJ"));
         Assert.Equal(new int[3], gm.puntajeJugadores);
-        Assert.All(gm.cartasManager.cards, card => Assert.Equal(2, Shown(card).Length));
+        Assert.All(gm.cartasManager.cards, card => Assert.Equal(2, Host.Shown(card).Length));
     }
 
     [Fact]
@@ -71,7 +68,7 @@ public class GameTests
             Random.InitState(seed);
             gm.cartasManager.displayCards(true);
             Host.Settle();
-            string[][] cards = gm.cartasManager.cards.Select(Shown).ToArray();
+            string[][] cards = gm.cartasManager.cards.Select(Host.Shown).ToArray();
             Assert.Equal(new[] { "Vaca", "Cerdo", "Gallina" }, cards.Select(c => c[0]));
             Assert.All(cards, c => Assert.Contains(c[1], new[] { "sinHechizo", "hechizoViento", "hechizoHielo" }));
             Assert.InRange(cards.Count(c => c.Contains("bloqueada")), 1, 2);
@@ -121,7 +118,7 @@ public class GameTests
             Assert.Equal((card + 1) % 2, gm.turno);
             Assert.Contains(screens[card], Host.Screen());
             Assert.Null(dealt.transform.parent);
-            Assert.Equal(2, Shown(gm.cartasManager.cards[0]).Length);
+            Assert.Equal(2, Host.Shown(gm.cartasManager.cards[0]).Length);
         }
     }
 
@@ -135,12 +132,12 @@ public class GameTests
         Assert.Equal(first.transform.Find("PosicionCamara").position.y, gm.pendulo.camaraFollower.position.y);
         for (int landing = 2; landing < 8; landing++)
         {
-            Assert.Equal("Vaca", Shown(gm.cartasManager.cards[0])[0]);
+            Assert.Equal("Vaca", Host.Shown(gm.cartasManager.cards[0])[0]);
             Run("base", "space");
         }
         Assert.True(gm.pendulo.camaraFollower.position.y > 33);
         Run("base");
-        Assert.Equal(new[] { "Foca", "Pinguino", "Oso" }, gm.cartasManager.cards.Select(c => Shown(c)[0]));
+        Assert.Equal(new[] { "Foca", "Pinguino", "Oso" }, gm.cartasManager.cards.Select(c => Host.Shown(c)[0]));
     }
 
     [Fact]
