@@ -85,10 +85,10 @@ public class CardManager : MonoBehaviour
 
             // rBLocks is 0 or 1, giving one or two picks. Picks can repeat, so one or two cards
             // end up blocked and never all three.
-            int rBLocks = (int)(Random.value *2);
+            int rBLocks = Random.Range(0, 2);
             for (int i = 0; i <= rBLocks;i++)
             {
-                int selectedBlocked = (int)(Random.value * 3);
+                int selectedBlocked = Random.Range(0, 3);
                 cardsBlock[selectedBlocked] = true;
             }
 
@@ -125,13 +125,13 @@ public class CardManager : MonoBehaviour
 
     private void randomSelect() {
         // Each slot picks a random index into its own list for the current environment.
-        spriteSelection[0] = (int)(Random.value * dbCards.environmets[enviromentLevel].animals1x3.Length);
-        spriteSelection[1] = (int)(Random.value * dbCards.environmets[enviromentLevel].animals2x2.Length);
-        spriteSelection[2] = (int)(Random.value * dbCards.environmets[enviromentLevel].animals5x1.Length);
+        spriteSelection[0] = Random.Range(0, dbCards.environmets[enviromentLevel].animals1x3.Length);
+        spriteSelection[1] = Random.Range(0, dbCards.environmets[enviromentLevel].animals2x2.Length);
+        spriteSelection[2] = Random.Range(0, dbCards.environmets[enviromentLevel].animals5x1.Length);
         for (int i = 0; i < 3; i++) {
             // About half of the cards get a random spell; the rest use spell 0.
             if (Random.value > 0.5f) {
-                spellSelection[i] = (int)(Random.value * dbCards.spells.Length);
+                spellSelection[i] = Random.Range(0, dbCards.spells.Length);
             } else {
                 spellSelection[i] = 0;
             }

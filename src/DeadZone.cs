@@ -14,10 +14,9 @@ public class DeadZone : MonoBehaviour
             foreach (GameObject a in animales)
             {
                 a.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
-                Destroy(GameObject.FindGameObjectWithTag("pendulo").GetComponent<Pendulo>().primerAnimal);
-                GameObject.Find("GameManager").GetComponent<GameManager>().FinPartida();
-
             }
+            Destroy(GameObject.FindGameObjectWithTag("pendulo").GetComponent<Pendulo>().primerAnimal);
+            GameObject.Find("GameManager").GetComponent<GameManager>().FinPartida();
         }
 
     }

@@ -60,6 +60,8 @@ namespace UnityEngine
 
         public static float value => generator.Next(1 << 24) / (float)(1 << 24);
 
+        public static int Range(int min, int max) => min + (int)(value * (max - min));
+
         public static void InitState(int seed) => generator = new System.Random(seed);
     }
 
